@@ -1,0 +1,102 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class StageData : MonoBehaviour
+{
+	public StageName stageName;
+	public bool isEnable;
+	public Texture2D thumbImage;
+	public Texture2D thumbImages;
+	public Texture2D txMainTitle_ja;
+	public Texture2D txMainTitle_en;
+	public GameObject[] prefabTitleAcce;
+	public GameObject prefabTitleSubAcce;
+	public GameObject[] prefabBullet;
+	public GameObject[] prefabBulletHigh;
+	public GameObject[] prefabBulletLow;
+	public GameObject[] prefabAcce;
+	public int[] prefabAccePer;
+	public GameObject[] prefabSubAcce;
+	public int[] prefabSubAccePer;
+	public GameObject[] prefabSpAcce;
+	public GameObject[] prefabSpAcceLow;
+	public GameObject prefabStageModel;
+	public GameObject prefabFutaModel;
+	public int[] highScore;
+	public string twitter_tag_ja;
+	public string twitter_tag_en;
+	public Texture2D txStageSubTilte_ja;
+	public Texture2D txStageSubTilte_en;
+	public bool useLimitTime;
+	public int limitTime;
+	public int[] orangeNo;
+	public int prepareTapToStartDistance;
+	public Texture2D[] seal;
+	public Texture2D[] seal_ja;
+	public Texture2D[] seal_en;
+	public int[] sealValue;
+	public Texture2D[] seal_s;
+	public Texture2D[] seal_s_ja;
+	public Texture2D[] seal_s_en;
+	public string[] seal_tw;
+	public string[] seal_tw_ja;
+	public string[] seal_tw_en;
+	public int[] wpBonusPoint;
+	public int wpPoint;
+	public AudioSource bgmMain;
+	public GameObject[] showOnPrepare;
+	public GameObject[] hideOnPrepare;
+	public GameObject[] showOnStartMain;
+	public GameObject[] hideOnStartMain;
+
+	public StageData()
+	{
+	}
+
+	/// <summary>
+	/// Allocating highScore here empties the scores, so Load must run after every stage's Start.
+	/// </summary>
+	public virtual void Start()
+	{
+		int num = default(int);
+		int num2 = default(int);
+		highScore = new int[Manager.highScoreRecordMax];
+		num2 = 0;
+		// The per-entry weights turn into running totals, e.g. 30,50,20 becomes 30,80,100. Running
+		// Start twice would add them up again.
+		for (num = 0; num < prefabAccePer.Length; num++)
+		{
+			num2 += prefabAccePer[num];
+			prefabAccePer[num] = num2;
+		}
+		num2 = 0;
+		for (num = 0; num < prefabSubAccePer.Length; num++)
+		{
+			num2 += prefabSubAccePer[num];
+			prefabSubAccePer[num] = num2;
+		}
+		// seal_ja, seal_en and their matching tweet and small-image arrays must be at least as
+		// long as seal.
+		for (num = 0; num < seal.Length; num++)
+		{
+			if (Singleton.language == "ja")
+			{
+				seal[num] = seal_ja[num];
+				seal_tw[num] = seal_tw_ja[num];
+				seal_s[num] = seal_s_ja[num];
+			}
+			else
+			{
+				seal[num] = seal_en[num];
+				seal_tw[num] = seal_tw_en[num];
+				seal_s[num] = seal_s_en[num];
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
