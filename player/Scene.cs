@@ -14,7 +14,11 @@ public static class Scene
 	{
 		var g = new GameObject(name);
 		if (tag != null) g.tag = tag;
-		if (parent != null) g.transform.parent = parent.transform;
+		if (parent != null)
+		{
+			g.transform.position = parent.transform.position;
+			g.transform.parent = parent.transform;
+		}
 		return g;
 	}
 

@@ -38,6 +38,7 @@ public class pizzaManager : MonoBehaviour
 		// The static array is the same instance as the inspector array, so shuffling one shuffles
 		// the other. It needs three entries for the raise count.
 		pizzaUpHeight = _pizzaUpHeight;
+		shuffle(pizzaUpHeight);
 		for (int num = 0; num < piece.Length; num++)
 		{
 			gameObject = piece[num].transform.FindChild("Trigger").gameObject;
