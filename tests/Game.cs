@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,11 @@ public sealed class Game : IDisposable
 	public readonly string Dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	public readonly StringWriter Out = new StringWriter();
 
+	/// <summary>The game's static fields as a new process has them.</summary>
+	static readonly (FieldInfo, object)[] statics = typeof(Manager).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
 	public Game(string lang = "en_US.UTF-8", Action<string> before = null)
 	{
 		Environment.SetEnvironmentVariable("LANG", lang);
@@ -21,10 +27,11 @@ public sealed class Game : IDisposable
 		Restart();
 	}
 
-	/// <summary>Ends the scene and starts the game again on the same saved data.</summary>
+	/// <summary>Ends the scene and starts the game again on the same saved data, its statics fresh as in a new process.</summary>
 	public void Restart()
 	{
 		Engine.Reset();
+		foreach (var (f, v) in statics) f.SetValue(null, v);
 		Engine.Out = Out;
 		Application.platform = RuntimePlatform.Android;
 		Scene.Build();

@@ -20,7 +20,7 @@ public class TitleTests
 		Assert.Equal(6, Manager.stageNum);
 		Assert.DoesNotContain(Manager.arrStageData, s => s.stageName == StageName.Ramen);
 		Assert.Equal(GameMode.Title, Manager.vmode);
-		Assert.Contains("log: Load Data!!", g.Printed);
+		Assert.True(g.Printed.Contains("log: Load Data!!"), g.Printed);
 		Assert.True(((AudioSource)Game.Find("bgmTitle").GetComponent(typeof(AudioSource))).isPlaying);
 		Assert.Contains(Engine.Objects(), l => l.StartsWith("  Don.TitleAcce"));
 		foreach (var line in new[] { "Button [Infomation]", "Button [Config]", "Button [wpGet1_en]", "Button [Ranking]", "Button [Twitter]", "Button [FaceBook]",
