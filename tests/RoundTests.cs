@@ -239,7 +239,9 @@ public class RoundTests
 		g.Click("banner_en_android");
 		Assert.Contains("open URL: http://banner.example/banner_en_", g.Printed);
 		g.Click("Ranking");
-		Assert.Equal(GameMode.Ranking, Manager.vmode);
+		var rank = Enumerable.Range(0, 40).Select(_ => { Engine.Frame(); return g.Shows("Box [Ranking_Crown] <txCrown1>"); }).ToList();
+		Assert.Contains(true, rank);
+		Assert.Contains(false, rank);
 		g.Click("Close");
 		Assert.Equal(GameMode.GameOver, Manager.vmode);
 	}
@@ -362,6 +364,9 @@ public class RoundTests
 		var ys = Enumerable.Range(0, 144).Select(_ => { Engine.Frame(); return piece.position.y - rest; }).ToList();
 		Assert.Equal(1.0f, ys.Take(72).Max(), 3);
 		Assert.Equal(1.2f, ys.Skip(72).Max(), 3);
+		GiveUp(g);
+		g.Click("Retry");
+		Assert.Equal(rest, piece.position.y, 3);
 	}
 
 	[Fact]
