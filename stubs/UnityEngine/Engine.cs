@@ -54,13 +54,16 @@ namespace UnityEngine
 		public static void Load()
 		{
 			loaded = true;
-			foreach (var g in objects.ToList()) Wake(g);
+			Wake(behaviours.ToList());
 		}
 
-		internal static void Wake(GameObject g)
+		/// <summary>Awake for the components of the object and its children that have become active.</summary>
+		internal static void Wake(GameObject g) => Wake(g.Tree().SelectMany(o => o.comps).OfType<MonoBehaviour>().ToList());
+
+		static void Wake(List<MonoBehaviour> list)
 		{
 			if (!loaded) return;
-			foreach (var m in g.Tree().SelectMany(o => o.comps).OfType<MonoBehaviour>().ToList())
+			foreach (var m in list)
 				if (!m.awoken && m.gameObject.activeInHierarchy)
 				{
 					m.awoken = true;

@@ -30,8 +30,6 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object o) => Engine.Print("DontDestroyOnLoad " + o.name);
 
-		public static Object Instantiate(Object original) => Instantiate(original, ((GameObject)original).transform.position, ((GameObject)original).transform.rotation);
-
 		/// <summary>A deep copy of the hierarchy; references inside it are pointed at the copies.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -83,10 +81,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag => gameObject.tag;
-		public Component GetComponent(Type t) => gameObject.GetComponent(t);
-		public Component GetComponent(string t) => gameObject.GetComponent(t);
-		public Component[] GetComponents(Type t) => gameObject.GetComponents(t);
 		public void SendMessage(string method) => gameObject.SendMessage(method);
 		/// <summary>What the player's `objects` command shows of this component.</summary>
 		internal virtual string Describe() => GetType().Name;
@@ -119,7 +113,6 @@ namespace UnityEngine
 		internal readonly List<Component> comps = new List<Component>();
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -166,11 +159,10 @@ namespace UnityEngine
 		public Component[] GetComponents(Type t) => comps.Where(t.IsInstanceOfType).ToArray();
 
 		/// <summary>Calls the method on every component of this object; with no receiver it logs an error.</summary>
-		public void SendMessage(string method, object value = null)
+		public void SendMessage(string method)
 		{
-			var args = value == null ? new object[0] : new[] { value };
 			bool found = false;
-			foreach (var c in comps.ToList()) found |= Engine.Call(c, method, args);
+			foreach (var c in comps.ToList()) found |= Engine.Call(c, method);
 			if (!found) Engine.Error("SendMessage " + method + " has no receiver! (" + name + ")");
 		}
 
