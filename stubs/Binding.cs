@@ -13,8 +13,8 @@ public static class Binding
 
 	public static string CurrentLanguage()
 	{
-		var lang = Environment.GetEnvironmentVariable("LANG") ?? "";
-		return lang.Length >= 2 ? lang.Substring(0, 2) : "en";
+		var code = (Environment.GetEnvironmentVariable("LANG") ?? "").Split('_', '.')[0];
+		return code == "" ? "en" : code;
 	}
 
 	public static void InitGameCenter()

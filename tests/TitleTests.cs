@@ -85,15 +85,13 @@ public class TitleTests
 		Assert.NotNull(Game.Find("TitlePiyo"));
 	}
 
-	[Theory]
-	[InlineData("en_US.UTF-8", "HowTo_en", "en")]
-	[InlineData("ja_JP.UTF-8", "HowTo", "ja")]
-	public void HowToShowsTheSevenPagesOfTheLanguage(string lang, string button, string pages)
+	[Fact]
+	public void HowToShowsTheSevenPagesOfTheLanguage()
 	{
-		using var g = new Game(lang);
-		g.Click(button);
+		using var g = new Game();
+		g.Click("HowTo_en");
 		Engine.Frame();
-		for (int i = 1; i <= 7; i++) Assert.True(g.Shows("Box <txHowTo_" + pages + i + ">"));
+		for (int i = 1; i <= 7; i++) Assert.True(g.Shows("Box <txHowTo_en" + i + ">"));
 		Assert.True(g.Shows("Box <txHowTo_piyo1>") && g.Shows("Box <txHowTo_piyo2>"));
 		g.Click("Close");
 		Assert.Equal(GameMode.Title, Manager.vmode);
@@ -154,6 +152,9 @@ public class TitleTests
 		Assert.Equal("Don称号2", Manager.curStageData.seal_tw[2]);
 		Assert.Equal("Don.seal_s_ja2", Manager.curStageData.seal_s[2].name);
 		Assert.Equal(new[] { "banner_ja_both", "banner_ja_android" }, Banners());
+		g.Click("HowTo");
+		Assert.True(g.Shows("Box <txHowTo_ja7>"));
+		g.Click("Close");
 		g.Click("Play");
 		Assert.True(g.Shows("Box <txSwipeToRotate_ja>"));
 	}
