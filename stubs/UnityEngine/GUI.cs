@@ -7,10 +7,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class GUILayoutOption
-	{
-		internal string text;
-	}
+	/// <summary>Sizes are not computed: the options are taken and left unused.</summary>
+	public class GUILayoutOption { }
 
 	public static class GUI
 	{
@@ -57,9 +55,9 @@ namespace UnityEngine
 		public static void Space(float pixels) => GUI.Add("Space", null, null, null, pixels.ToString(CultureInfo.InvariantCulture));
 		public static void FlexibleSpace() => GUI.Add("FlexibleSpace");
 
-		public static GUILayoutOption Width(float w) => new GUILayoutOption { text = "width " + w };
-		public static GUILayoutOption Height(float h) => new GUILayoutOption { text = "height " + h };
-		public static GUILayoutOption MinHeight(float h) => new GUILayoutOption { text = "min height " + h };
+		public static GUILayoutOption Width(float w) => new GUILayoutOption();
+		public static GUILayoutOption Height(float h) => new GUILayoutOption();
+		public static GUILayoutOption MinHeight(float h) => new GUILayoutOption();
 
 		static bool Button(string text, string style, Texture2D image)
 		{

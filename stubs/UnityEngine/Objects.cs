@@ -17,8 +17,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 		public static bool operator ==(Object a, Object b) => (!(bool)a && !(bool)b) || ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public override bool Equals(object o) => o is Object b && this == b;
-		public override int GetHashCode() => base.GetHashCode();
 
 		public static void Destroy(Object o)
 		{
