@@ -18,12 +18,17 @@ public sealed class Game : IDisposable
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
 
-	public Game(string lang = "en_US.UTF-8", Action<string> before = null)
+	/// <summary>A new game in the language; prefs, when given, are the saved lines it starts with.</summary>
+	public Game(string lang = "en_US.UTF-8", string[] prefs = null)
 	{
 		Environment.SetEnvironmentVariable("LANG", lang);
 		Engine.DataDir = Dir;
 		Engine.PrefsFile = Path.Combine(Dir, "prefs.txt");
-		before?.Invoke(Engine.PrefsFile);
+		if (prefs != null)
+		{
+			Directory.CreateDirectory(Dir);
+			File.WriteAllLines(Engine.PrefsFile, prefs);
+		}
 		Restart();
 	}
 

@@ -11,9 +11,9 @@ public class RoundTests
 	static AudioSource Sound(string name) => (AudioSource)Engine.Find(name).GetComponent(typeof(AudioSource));
 
 	/// <summary>The title, the stage that many steps to the right, Play and (unless told not to) Start.</summary>
-	static Game Round(int stage = 0, bool start = true, Action<string> before = null)
+	static Game Round(int stage = 0, bool start = true, string[] prefs = null)
 	{
-		var g = new Game(before: before);
+		var g = new Game(prefs: prefs);
 		for (int i = 0; i < stage; i++) g.Click("StageChangeR");
 		g.Click("Play_en");
 		if (start) g.Click("Start");
@@ -138,7 +138,7 @@ public class RoundTests
 		Shoot(60);
 		Assert.Contains(Engine.Objects(), l => l.StartsWith("  MonthAcce" + DateTime.Now.Month + "(Clone)"));
 		Assert.Contains(Engine.Objects(), l => l.StartsWith("  Don.Acce"));
-		using var low = Round(1, before: f => { Directory.CreateDirectory(Path.GetDirectoryName(f)); File.WriteAllText(f, "piyoQuality=0\n"); });
+		using var low = Round(1, prefs: new[] { "piyoQuality=0" });
 		Shoot(3);
 		Assert.Equal(new[] { "Curry.SpAcceLow1(Clone)" }, Engine.Objects().Where(l => l.StartsWith("  Curry.") || l.StartsWith("  Month")).Select(l => l.Trim().Split(' ')[0]));
 	}
@@ -190,7 +190,7 @@ public class RoundTests
 	[Fact]
 	public void GiveUpEndsTheRoundAndTheTimeLimitCountsDown()
 	{
-		using var g = new Game(before: f => { Directory.CreateDirectory(Path.GetDirectoryName(f)); File.WriteAllText(f, "nextPosition=0\n"); });
+		using var g = new Game(prefs: new[] { "nextPosition=0" });
 		g.Click("Play_en");
 		g.Click("Start");
 		g.Click("Stop");
@@ -212,7 +212,7 @@ public class RoundTests
 	[Fact]
 	public void TheResultsShowScoreRankSealPointsAndBannerAndAreSaved()
 	{
-		using var g = Round(before: f => { Directory.CreateDirectory(Path.GetDirectoryName(f)); File.WriteAllText(f, "highScoreSDonNo0=2\n"); });
+		using var g = Round(prefs: new[] { "highScoreSDonNo0=2" });
 		Singleton.isEnableGameCenter = false;
 		Engine.Wait(8.4f);
 		Shoot(13);
@@ -250,7 +250,7 @@ public class RoundTests
 	public void TheScoreTableKeepsTheTenBestAndTheSealsAddTheirBonus()
 	{
 		var table = "50 40 30 20 10 9 8 7 6 5".Split(' ').Select((s, i) => "highScoreSDonNo" + i + "=" + s).ToArray();
-		using var g = Round(before: f => { Directory.CreateDirectory(Path.GetDirectoryName(f)); File.WriteAllLines(f, table); });
+		using var g = Round(prefs: table);
 		foreach (var (score, crown, seal, points) in new[] { (25, 4, 1, 30), (3, 0, 0, 3), (60, 1, 2, 70), (10000, 1, 0, 0) })
 		{
 			Manager.piyoNum = score;

@@ -6,12 +6,6 @@ using Xunit;
 
 public class TitleTests
 {
-	static void Seed(string file, params string[] lines)
-	{
-		Directory.CreateDirectory(Path.GetDirectoryName(file));
-		File.WriteAllLines(file, lines);
-	}
-
 	[Fact]
 	public void StartShowsTheTitleOfTheFirstEnabledStage()
 	{
@@ -100,7 +94,7 @@ public class TitleTests
 	[Fact]
 	public void RankingFromTheTitleShowsTheTenScoresCrownsAndSeals()
 	{
-		using var g = new Game(before: f => Seed(f, "highScoreSDonNo0=70", "highScoreSDonNo1=20", "highScoreSDonNo2=5", "highScoreSDonNo3=4"));
+		using var g = new Game(prefs: new[] { "highScoreSDonNo0=70", "highScoreSDonNo1=20", "highScoreSDonNo2=5", "highScoreSDonNo3=4" });
 		g.Click("Ranking");
 		Engine.Frame();
 		foreach (var line in new[] { "Box [Ranking_Title] \"STAGE 1\"", "Box [Ranking_Crown] <txCrown1>", "Box [Ranking_ScoreM] \"70\"", "Box [seal_small] <Don.seal_s_en3>",
@@ -115,7 +109,7 @@ public class TitleTests
 	[Fact]
 	public void SavedDataReadsTheOldKeysKeepsPointsAndOwnedWallpapersAndDeletes()
 	{
-		using var g = new Game(before: f => Seed(f, "highScore=7", "highScoreS1No0=9", "highScoreS2No1=3", "highScoreSKyuuNo1=4", "wpPointDon=12", "wp1isGet=1"));
+		using var g = new Game(prefs: new[] { "highScore=7", "highScoreS1No0=9", "highScoreS2No1=3", "highScoreSKyuuNo1=4", "wpPointDon=12", "wp1isGet=1" });
 		var stages = Manager.arrStageData;
 		Assert.Equal((7, 9, 4), (stages[0].highScore[0], stages[1].highScore[0], stages[2].highScore[1]));
 		Assert.Equal(12, stages[0].wpPoint);

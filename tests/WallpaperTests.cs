@@ -10,7 +10,7 @@ public class WallpaperTests
 	[Fact]
 	public void AWallpaperIsBoughtWithStagePointsSavedAsPngAndKept()
 	{
-		using var g = new Game(before: f => { Directory.CreateDirectory(Path.GetDirectoryName(f)); File.WriteAllText(f, "wpPointDon=22\nwpPointCurry=3\n"); });
+		using var g = new Game(prefs: new[] { "wpPointDon=22", "wpPointCurry=3" });
 		g.Click("wpGet1_en");
 		Assert.True(g.Shows("Button [wpIndex] <wp4.img>") && g.Shows("Button [wpIndex] <wp2.img>"));
 		Assert.True(g.Shows("Label [FontSSSR_G] \"22\""));

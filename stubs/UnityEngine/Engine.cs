@@ -33,6 +33,7 @@ namespace UnityEngine
 
 		public static void Print(string line) => Out.WriteLine(line);
 		public static void Error(string line) { Errors++; Print("error: " + line); }
+		static void Report(Exception e, string where) => Error(e.GetType().Name + ": " + e.Message + " in " + where + "\n" + e.StackTrace);
 
 		/// <summary>Registers an asset for Resources.Load.</summary>
 		public static void AddAsset(string path, Object asset) => assets[path] = asset;
@@ -80,7 +81,7 @@ namespace UnityEngine
 					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
 			if (m == null) return false;
 			try { m.Invoke(target, args); }
-			catch (TargetInvocationException e) { Error(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + target.GetType().Name + "." + name + "\n" + e.InnerException.StackTrace); }
+			catch (TargetInvocationException e) { Report(e.InnerException, target.GetType().Name + "." + name); }
 			return true;
 		}
 
@@ -97,7 +98,7 @@ namespace UnityEngine
 			{
 				if (!c.routine.MoveNext()) return false;
 			}
-			catch (Exception e) { Error(e.GetType().Name + ": " + e.Message + " in a coroutine of " + c.owner.GetType().Name + "\n" + e.StackTrace); return false; }
+			catch (Exception e) { Report(e, "a coroutine of " + c.owner.GetType().Name); return false; }
 			c.wake = Time.now + (c.routine.Current is WaitForSeconds w ? w.seconds : Step / 2);
 			return true;
 		}
