@@ -141,6 +141,7 @@ public static class Scene
 			s.prefabSubAcce = Prefabs(p + "SubAcce", 2);
 			s.prefabSubAccePer = new[] { 60, 40 };
 			s.prefabSpAcce = Prefabs(p + "SpAcce", 3);
+			if (n == StageName.Cake) { var orange = Chick("Piyo2", "High"); s.prefabSpAcce[2].transform.parent = orange.transform; s.prefabSpAcce[2] = orange; }
 			s.prefabSpAcceLow = Prefabs(p + "SpAcceLow", 1);
 			s.twitter_tag_ja = "#" + n + "_ja";
 			s.twitter_tag_en = "#" + n + "_en";

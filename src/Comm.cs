@@ -60,7 +60,7 @@ public class Comm : MonoBehaviour {
 
 	//指定した年月でイベント発生させるやつ
 	public static System.DateTime s2d(string d){
-		return System.DateTime.Parse(d);
+		return System.DateTime.Parse(d, System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	public static bool isInTime(string sDate, string eDate) {

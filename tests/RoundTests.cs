@@ -122,6 +122,14 @@ public class RoundTests
 		Assert.Equal(3, Game.Count("Piyo2(Clone)"));
 		Shoot(4);
 		Assert.Equal(4, Game.Count("Piyo2(Clone)"));
+		using var cake = Round(4);
+		Shoot(5);
+		var orange = Game.Find("Piyo2(Clone)");
+		Assert.NotNull(orange.transform.Find("Cake.SpAcce3"));
+		Assert.Equal(2.4f, orange.rigidbody.velocity.y, 3);
+		Engine.Trigger("Floor", "Piyo2(Clone)");
+		Assert.Equal(1, Manager.piyoFallNum);
+		Assert.Equal(0, Engine.Errors);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -128,12 +129,20 @@ public class TitleTests
 	[Fact]
 	public void SeasonKeepsOnlyTheObjectsAndMusicOfTodaysSeason()
 	{
-		using var g = new Game();
-		var today = DateTime.Today;
-		bool xmas = today >= new DateTime(today.Year, 11, 20);
-		Assert.Equal(xmas, Game.Find("XmasTree") != null);
-		Assert.Equal(!xmas, Game.Find("SpringFlowers") != null);
-		Assert.All(Manager.arrStageData, s => Assert.Equal(xmas, (bool)s.bgmMain && s.bgmMain.name == "bgmXmas_" + s.stageName));
+		// Under a culture whose dates are day first, the season's dates still parse as month/day.
+		var culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			using var g = new Game();
+			var today = DateTime.Today;
+			bool xmas = today >= new DateTime(today.Year, 11, 20);
+			Assert.Equal(0, Engine.Errors);
+			Assert.Equal(xmas, Game.Find("XmasTree") != null);
+			Assert.Equal(!xmas, Game.Find("SpringFlowers") != null);
+			Assert.All(Manager.arrStageData, s => Assert.Equal(xmas, (bool)s.bgmMain && s.bgmMain.name == "bgmXmas_" + s.stageName));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
