@@ -1,7 +1,7 @@
 // The host: builds the scene, runs the frame loop and takes the player's typed commands, one a
 // line, printing the screen's draw list and what each command brought.
 // Settings (environment): GAME_DATA (folder of the saved preferences and the platform's data
-// folders, default ./playerdata), GAME_PLATFORM (Android, IPhonePlayer, ...), GAME_SCREEN (640x960).
+// folders, default ./playerdata), GAME_PLATFORM (Android or IPhonePlayer), GAME_SCREEN (640x960).
 using System;
 using System.Globalization;
 using System.IO;
@@ -39,7 +39,7 @@ public static class Program
 		switch (a[0])
 		{
 			case "screen": foreach (var line in Engine.DrawList()) Console.WriteLine(line); break;
-			case "click": Engine.Click(a[1], a.Length > 2 ? a[2] : null); break;
+			case "click": Engine.Click(a[1], a.Length > 2 ? F(a[2]).ToString(CultureInfo.InvariantCulture) : null); break;
 			case "tap": Engine.Tap(F(a[1]), F(a[2])); break;
 			case "drag": Engine.Drag(F(a[1]), F(a[2]), F(a[3]), F(a[4])); break;
 			case "key" when a[1] == "escape": Engine.Key(KeyCode.Escape); break;

@@ -77,20 +77,24 @@ namespace UnityEngine
 		public static void Label(string text, string style) => GUI.Add("Label", style, text);
 		public static void Label(Texture2D image) => GUI.Add("Label", null, null, image);
 
-		/// <summary>Answers a click named "Slider" with the value given with it.</summary>
+		/// <summary>Answers a click named "Slider" with the value given with it, kept within left and right.</summary>
 		public static float HorizontalSlider(float value, float left, float right)
 		{
-			if (GUI.Clicked("Slider")) value = float.Parse(Engine.click.value ?? "0", CultureInfo.InvariantCulture);
+			if (GUI.Clicked("Slider")) value = System.Math.Clamp(float.Parse(Engine.click.value ?? "0", CultureInfo.InvariantCulture), left, right);
 			GUI.Add("Slider", null, null, null, value.ToString("0.00", CultureInfo.InvariantCulture));
 			return value;
 		}
 
-		/// <summary>Answers a click that names an item (its texture), or the style with the index as value.</summary>
+		/// <summary>Answers a click that names an item (its texture), or the style with the index as value; an index outside the items changes nothing.</summary>
 		public static int Toolbar(int selected, Texture2D[] images, string style)
 		{
 			var names = images.Select(i => i?.name).ToList();
 			if (GUI.Clicked(names.Append(style).ToArray()))
-				selected = Engine.click.name == style ? int.Parse(Engine.click.value ?? "0") : names.IndexOf(Engine.click.name);
+			{
+				int index = names.IndexOf(Engine.click.name);
+				if (Engine.click.name == style && !int.TryParse(Engine.click.value ?? "0", out index)) index = -1;
+				if (index >= 0 && index < names.Count) selected = index;
+			}
 			GUI.Add("Toolbar", style, string.Join(" | ", names), null, selected.ToString());
 			return selected;
 		}
