@@ -7,7 +7,7 @@ public class CameraFade : MonoBehaviour{
     public int       drawDepth = -1000;	// テクスチャの深度(順序を制御)
 	
     /// <summary>
-    /// Moves by fadeSpeed per second in OnGUI and is clamped to 0..1; at 0.3 a full fade takes
+    /// Moves by fadeSpeed per second in OnGUI's repaint pass and is clamped to 0..1; at 0.3 a full fade takes
     /// about 3.3 seconds.
     /// </summary>
     private float    alpha = 1.0f;		// テクスチャに与える透明度の設定に使用する(ゼロから1)0:黒、1:透過
@@ -20,7 +20,7 @@ public class CameraFade : MonoBehaviour{
     // OnGUIはレンダリングかレイアウトイベント中に複数フレームに渡って呼ばれます(GUI Scriptingを見てください）。
     virtual public void OnGUI(){
         // フェード速度と時間の関数であるaを作る
-        alpha += fadeDir * fadeSpeed * Time.deltaTime;  
+        if (Event.current.type == EventType.Repaint) alpha += fadeDir * fadeSpeed * Time.deltaTime;  
         // Clamp関数でaを編集し、alpha変数内で編集された値を保持する
         alpha = Mathf.Clamp01(alpha);   
 

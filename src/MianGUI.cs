@@ -232,6 +232,13 @@ public class MianGUI : MonoBehaviour {
 	
 	
 
+	//巣に戻る(跳んだのが見えるように少し待つ)
+	public System.Collections.IEnumerator backToNest(){
+		yield return new WaitForSeconds(0.2f);
+		Vector3 pos = objPiyoTitle.transform.position;
+		pos.y -= 0.1f;
+		objPiyoTitle.transform.position = pos;
+	}
 	public void changeStageL(){
 		Comm.PlaySound("sndButton");
 		if (Manager.curStageNo==0) changeStage(Manager.stageNum-1);
@@ -383,9 +390,7 @@ public class MianGUI : MonoBehaviour {
 					objPiyoTitle.transform.position = pos;
 					
 					//巣に戻る
-					pos = objPiyoTitle.transform.position;
-					pos.y -= 0.1f;
-					objPiyoTitle.transform.position = pos;
+					StartCoroutine(backToNest());
 				}
 				GUILayout.FlexibleSpace();
 				//Stage change right

@@ -10,6 +10,10 @@ namespace UnityEngine
 	/// <summary>Sizes are not computed: the options are taken and left unused.</summary>
 	public class GUILayoutOption { }
 
+	/// <summary>The host calls OnGUI once a frame, as its repaint pass.</summary>
+	public enum EventType { Repaint }
+	public class Event { public static readonly Event current = new Event(); public EventType type = EventType.Repaint; }
+
 	public static class GUI
 	{
 		internal static readonly List<string> list = new List<string>();
