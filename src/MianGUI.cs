@@ -299,7 +299,7 @@ public class MianGUI : MonoBehaviour {
 		
 	
 		if (Manager.vmode == GameMode.Title || Manager.vmode == GameMode.Ranking || Manager.vmode == GameMode.WallPaper){
-			if (objPiyoTitle!=null && objPiyoTitle.active ) objPiyoTitle.transform.Rotate(0,0.5f,0);
+			if (Event.current.type == EventType.Repaint && objPiyoTitle!=null && objPiyoTitle.active ) objPiyoTitle.transform.Rotate(0,0.5f,0);
 		}
 			
 			
