@@ -731,7 +731,7 @@ public class Manager : MonoBehaviour
                 if (randPosi == 5)
             {
                 // Month is 1..12, so prefabAdd needs at least 12 entries, indexed by month - 1.
-                month = UnityScript.Lang.UnityBuiltins.parseInt(DateTime.Now.Month);
+                month = DateTime.Now.Month;
                 if ((bool)prefabAdd[(int)month - 1])
                     tmp2 = instanciateAcce(bullet, prefabAdd[(int)month - 1]);
 

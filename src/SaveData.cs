@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class SaveData : MonoBehaviour
@@ -38,7 +36,7 @@ public class SaveData : MonoBehaviour
 			StageData stageData = Manager.arrStageData[num];
 			for (num2 = 0; num2 < Manager.highScoreRecordMax; num2++)
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("highScoreS", Manager.arrStageData[num].stageName), "No"), num2), stageData.highScore[num2]);
+				PlayerPrefs.SetInt("highScoreS" + Manager.arrStageData[num].stageName + "No" + num2, stageData.highScore[num2]);
 			}
 			num++;
 		}
@@ -49,13 +47,13 @@ public class SaveData : MonoBehaviour
 			num = 0;
 			while (num < Manager.stageNum)
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition("wpPoint", Manager.arrStageData[num].stageName), Manager.arrStageData[num].wpPoint);
+				PlayerPrefs.SetInt("wpPoint" + Manager.arrStageData[num].stageName, Manager.arrStageData[num].wpPoint);
 				num++;
 			}
 			num = 0;
-			while (num < Extensions.get_length(wpManager.arrWpData))
+			while (num < wpManager.arrWpData.Length)
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(wpManager.arrWpData[num].wpname, "isGet"), ToInt(wpManager.arrWpData[num].isGet));
+				PlayerPrefs.SetInt(wpManager.arrWpData[num].wpname + "isGet", ToInt(wpManager.arrWpData[num].isGet));
 				num++;
 			}
 		}
@@ -81,7 +79,7 @@ public class SaveData : MonoBehaviour
 			StageData stageData = Manager.arrStageData[num];
 			for (num2 = 0; num2 < Manager.highScoreRecordMax; num2++)
 			{
-				stageData.highScore[num2] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("highScoreS", Manager.arrStageData[num].stageName), "No"), num2), 0);
+				stageData.highScore[num2] = PlayerPrefs.GetInt("highScoreS" + Manager.arrStageData[num].stageName + "No" + num2, 0);
 				// Don, Curry and Kyuu also read scores stored under the numeric keys 0, 1 and 2,
 				// which fill any slot still zero under the name key.
 				num3 = -1;
@@ -105,7 +103,7 @@ public class SaveData : MonoBehaviour
 				}
 				if (0 <= num3)
 				{
-					num4 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("highScoreS", num3), "No"), num2), 0);
+					num4 = PlayerPrefs.GetInt("highScoreS" + num3 + "No" + num2, 0);
 					if (stageData.highScore[num2] == 0)
 					{
 						stageData.highScore[num2] = num4;
@@ -125,13 +123,13 @@ public class SaveData : MonoBehaviour
 			num = 0;
 			while (num < Manager.stageNum)
 			{
-				Manager.arrStageData[num].wpPoint = PlayerPrefs.GetInt(RuntimeServices.op_Addition("wpPoint", Manager.arrStageData[num].stageName), 0);
+				Manager.arrStageData[num].wpPoint = PlayerPrefs.GetInt("wpPoint" + Manager.arrStageData[num].stageName, 0);
 				num++;
 			}
 			num = 0;
-			while (num < Extensions.get_length(wpManager.arrWpData))
+			while (num < wpManager.arrWpData.Length)
 			{
-				wpManager.arrWpData[num].isGet = ToBoolean(PlayerPrefs.GetInt(RuntimeServices.op_Addition(wpManager.arrWpData[num].wpname, "isGet"), 0));
+				wpManager.arrWpData[num].isGet = ToBoolean(PlayerPrefs.GetInt(wpManager.arrWpData[num].wpname + "isGet", 0));
 				num++;
 			}
 		}

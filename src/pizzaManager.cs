@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class pizzaManager : MonoBehaviour
@@ -22,7 +21,7 @@ public class pizzaManager : MonoBehaviour
 	/// </summary>
 	public static void shuffle(float[] ary)
 	{
-		int num = Extensions.get_length(ary);
+		int num = ary.Length;
 		for (int ix = 0; ix < num; ix++)
 		{
 			int index = UnityEngine.Random.Range(0, num);

@@ -1,5 +1,5 @@
-// Stand-in for UnityScript's runtime library (UnityScript.Lang): the dynamic Array, the length
-// extension and parseInt that the scripts call; it is not served by NuGet.
+// Stand-in for UnityScript's runtime library (UnityScript.Lang): the dynamic Array that the
+// scripts call; it is not served by NuGet.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -15,15 +15,5 @@ namespace UnityScript.Lang
 		public void Add(object value) => items.Add(value);
 		public void sort() => items.Sort(Comparer<object>.Default);
 		public void reverse() => items.Reverse();
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) => a.Length;
-	}
-
-	public static class UnityBuiltins
-	{
-		public static int parseInt(int value) => value;
 	}
 }
