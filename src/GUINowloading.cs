@@ -22,19 +22,19 @@ public class GUINowloading : MonoBehaviour
 	/// </summary>
 	public virtual void initScreen()
 	{
-		float num = (float)Screen.height / 960f;
-		float num2 = (float)Screen.width / 640f;
-		if (num <= num2)
+		float heightScale = Screen.height / 960f;
+		float widthScale = Screen.width / 640f;
+		if (heightScale <= widthScale)
 		{
-			screenScale = num;
+			screenScale = heightScale;
 		}
 		else
 		{
-			screenScale = num2;
+			screenScale = widthScale;
 		}
 		scaledMatrix = Matrix4x4.Scale(new Vector3(screenScale, screenScale, screenScale));
-		sw = (float)Screen.width / screenScale;
-		sh = (float)Screen.height / screenScale;
+		sw = Screen.width / screenScale;
+		sh = Screen.height / screenScale;
 	}
 
 	public virtual void Start()

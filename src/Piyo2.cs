@@ -19,8 +19,7 @@ public class Piyo2 : MonoBehaviour
 	{
 		if (Manager.vmode == GameMode.Main && coll.gameObject.name == "Piyo(Clone)")
 		{
-			FixedJoint fixedJoint = null;
-			fixedJoint = (FixedJoint)coll.gameObject.AddComponent(typeof(FixedJoint));
+			FixedJoint fixedJoint = (FixedJoint)coll.gameObject.AddComponent(typeof(FixedJoint));
 			fixedJoint.breakTorque = torque;
 			fixedJoint.connectedBody = gameObject.transform.parent.rigidbody;
 		}

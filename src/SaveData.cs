@@ -28,33 +28,31 @@ public class SaveData : MonoBehaviour
 		PlayerPrefs.SetFloat("volume", Manager.volume);
 		PlayerPrefs.SetInt("nextPosition", MianGUI.nextPosition);
 		PlayerPrefs.SetInt("piyoQuality", Manager.piyoQuality);
-		int num = default(int);
-		int num2 = default(int);
-		num = 0;
-		while (num < Manager.stageNum)
+		int i = 0;
+		while (i < Manager.stageNum)
 		{
-			StageData stageData = Manager.arrStageData[num];
-			for (num2 = 0; num2 < Manager.highScoreRecordMax; num2++)
+			StageData stageData = Manager.arrStageData[i];
+			for (int slot = 0; slot < Manager.highScoreRecordMax; slot++)
 			{
-				PlayerPrefs.SetInt("highScoreS" + Manager.arrStageData[num].stageName + "No" + num2, stageData.highScore[num2]);
+				PlayerPrefs.SetInt("highScoreS" + Manager.arrStageData[i].stageName + "No" + slot, stageData.highScore[slot]);
 			}
-			num++;
+			i++;
 		}
 		// Wallpaper points and unlock flags are written only while wallpapers are enabled, so
 		// turning that off leaves their stored values untouched.
 		if (wpManager.isEnable)
 		{
-			num = 0;
-			while (num < Manager.stageNum)
+			i = 0;
+			while (i < Manager.stageNum)
 			{
-				PlayerPrefs.SetInt("wpPoint" + Manager.arrStageData[num].stageName, Manager.arrStageData[num].wpPoint);
-				num++;
+				PlayerPrefs.SetInt("wpPoint" + Manager.arrStageData[i].stageName, Manager.arrStageData[i].wpPoint);
+				i++;
 			}
-			num = 0;
-			while (num < wpManager.arrWpData.Length)
+			i = 0;
+			while (i < wpManager.arrWpData.Length)
 			{
-				PlayerPrefs.SetInt(wpManager.arrWpData[num].wpname + "isGet", ToInt(wpManager.arrWpData[num].isGet));
-				num++;
+				PlayerPrefs.SetInt(wpManager.arrWpData[i].wpname + "isGet", ToInt(wpManager.arrWpData[i].isGet));
+				i++;
 			}
 		}
 		Debug.Log("Save Data!!");
@@ -69,48 +67,44 @@ public class SaveData : MonoBehaviour
 		Manager.volume = PlayerPrefs.GetFloat("volume", 0.5f);
 		MianGUI.nextPosition = PlayerPrefs.GetInt("nextPosition", 1);
 		Manager.piyoQuality = PlayerPrefs.GetInt("piyoQuality", 1);
-		int num = default(int);
-		int num2 = default(int);
-		int num3 = default(int);
-		int num4 = default(int);
-		num = 0;
-		while (num < Manager.stageNum)
+		int i = 0;
+		while (i < Manager.stageNum)
 		{
-			StageData stageData = Manager.arrStageData[num];
-			for (num2 = 0; num2 < Manager.highScoreRecordMax; num2++)
+			StageData stageData = Manager.arrStageData[i];
+			for (int slot = 0; slot < Manager.highScoreRecordMax; slot++)
 			{
-				stageData.highScore[num2] = PlayerPrefs.GetInt("highScoreS" + Manager.arrStageData[num].stageName + "No" + num2, 0);
+				stageData.highScore[slot] = PlayerPrefs.GetInt("highScoreS" + Manager.arrStageData[i].stageName + "No" + slot, 0);
 				// Don, Curry and Kyuu also read scores stored under the numeric keys 0, 1 and 2,
 				// which fill any slot still zero under the name key.
-				num3 = -1;
-				if (Manager.arrStageData[num].stageName == StageName.Don)
+				int numericKey = -1;
+				if (Manager.arrStageData[i].stageName == StageName.Don)
 				{
-					num3 = 0;
+					numericKey = 0;
 				}
 				else
 				{
-					if (Manager.arrStageData[num].stageName == StageName.Curry)
+					if (Manager.arrStageData[i].stageName == StageName.Curry)
 					{
-						num3 = 1;
+						numericKey = 1;
 					}
 					else
 					{
-						if (Manager.arrStageData[num].stageName == StageName.Kyuu)
+						if (Manager.arrStageData[i].stageName == StageName.Kyuu)
 						{
-							num3 = 2;
+							numericKey = 2;
 						}
 					}
 				}
-				if (0 <= num3)
+				if (0 <= numericKey)
 				{
-					num4 = PlayerPrefs.GetInt("highScoreS" + num3 + "No" + num2, 0);
-					if (stageData.highScore[num2] == 0)
+					int numericScore = PlayerPrefs.GetInt("highScoreS" + numericKey + "No" + slot, 0);
+					if (stageData.highScore[slot] == 0)
 					{
-						stageData.highScore[num2] = num4;
+						stageData.highScore[slot] = numericScore;
 					}
 				}
 			}
-			num++;
+			i++;
 		}
 		// The single "highScore" key fills only the first slot of the first stage, and only when
 		// that slot is still zero.
@@ -120,17 +114,17 @@ public class SaveData : MonoBehaviour
 		}
 		if (wpManager.isEnable)
 		{
-			num = 0;
-			while (num < Manager.stageNum)
+			i = 0;
+			while (i < Manager.stageNum)
 			{
-				Manager.arrStageData[num].wpPoint = PlayerPrefs.GetInt("wpPoint" + Manager.arrStageData[num].stageName, 0);
-				num++;
+				Manager.arrStageData[i].wpPoint = PlayerPrefs.GetInt("wpPoint" + Manager.arrStageData[i].stageName, 0);
+				i++;
 			}
-			num = 0;
-			while (num < wpManager.arrWpData.Length)
+			i = 0;
+			while (i < wpManager.arrWpData.Length)
 			{
-				wpManager.arrWpData[num].isGet = ToBoolean(PlayerPrefs.GetInt(wpManager.arrWpData[num].wpname + "isGet", 0));
-				num++;
+				wpManager.arrWpData[i].isGet = ToBoolean(PlayerPrefs.GetInt(wpManager.arrWpData[i].wpname + "isGet", 0));
+				i++;
 			}
 		}
 		Debug.Log("Load Data!!");

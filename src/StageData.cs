@@ -59,38 +59,36 @@ public class StageData : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		int num = default(int);
-		int num2 = default(int);
 		highScore = new int[Manager.highScoreRecordMax];
-		num2 = 0;
+		int total = 0;
 		// The per-entry weights turn into running totals, e.g. 30,50,20 becomes 30,80,100. Running
 		// Start twice would add them up again.
-		for (num = 0; num < prefabAccePer.Length; num++)
+		for (int i = 0; i < prefabAccePer.Length; i++)
 		{
-			num2 += prefabAccePer[num];
-			prefabAccePer[num] = num2;
+			total += prefabAccePer[i];
+			prefabAccePer[i] = total;
 		}
-		num2 = 0;
-		for (num = 0; num < prefabSubAccePer.Length; num++)
+		total = 0;
+		for (int i = 0; i < prefabSubAccePer.Length; i++)
 		{
-			num2 += prefabSubAccePer[num];
-			prefabSubAccePer[num] = num2;
+			total += prefabSubAccePer[i];
+			prefabSubAccePer[i] = total;
 		}
 		// seal_ja, seal_en and their matching tweet and small-image arrays must be at least as
 		// long as seal.
-		for (num = 0; num < seal.Length; num++)
+		for (int i = 0; i < seal.Length; i++)
 		{
 			if (Singleton.language == "ja")
 			{
-				seal[num] = seal_ja[num];
-				seal_tw[num] = seal_tw_ja[num];
-				seal_s[num] = seal_s_ja[num];
+				seal[i] = seal_ja[i];
+				seal_tw[i] = seal_tw_ja[i];
+				seal_s[i] = seal_s_ja[i];
 			}
 			else
 			{
-				seal[num] = seal_en[num];
-				seal_tw[num] = seal_tw_en[num];
-				seal_s[num] = seal_s_en[num];
+				seal[i] = seal_en[i];
+				seal_tw[i] = seal_tw_en[i];
+				seal_s[i] = seal_s_en[i];
 			}
 		}
 	}

@@ -44,8 +44,7 @@ public class pieceTrigger : MonoBehaviour
 		{
 			if (coll.gameObject.name == "Piyo(Clone)")
 			{
-				FixedJoint fixedJoint = null;
-				fixedJoint = (FixedJoint)coll.gameObject.AddComponent(typeof(FixedJoint));
+				FixedJoint fixedJoint = (FixedJoint)coll.gameObject.AddComponent(typeof(FixedJoint));
 				fixedJoint.breakTorque = torque;
 				fixedJoint.connectedBody = gameObject.transform.parent.rigidbody;
 			}
@@ -69,9 +68,8 @@ public class pieceTrigger : MonoBehaviour
 		{
 			// The piece moves a fixed 0.05 per frame, so the rise speed depends on frame rate. It
 			// stops at the first frame past upHeight.
-			float num = piece.transform.position.y + 0.05f;
 			Vector3 position = piece.transform.position;
-			position.y = num;
+			position.y += 0.05f;
 			piece.transform.position = position;
 			if (piece.transform.position.y - bv.y > upHeight)
 			{

@@ -21,27 +21,26 @@ public class pizzaManager : MonoBehaviour
 	/// </summary>
 	public static void shuffle(float[] ary)
 	{
-		int num = ary.Length;
-		for (int ix = 0; ix < num; ix++)
+		int length = ary.Length;
+		for (int ix = 0; ix < length; ix++)
 		{
-			int index = UnityEngine.Random.Range(0, num);
-			float num2 = ary[ix];
+			int index = UnityEngine.Random.Range(0, length);
+			float tmp = ary[ix];
 			ary[ix] = ary[index];
-			ary[index] = num2;
+			ary[index] = tmp;
 		}
 	}
 
 	public virtual void Awake()
 	{
-		GameObject gameObject = null;
 		// The static array is the same instance as the inspector array, so shuffling one shuffles
 		// the other. It needs three entries for the raise count.
 		pizzaUpHeight = _pizzaUpHeight;
 		shuffle(pizzaUpHeight);
-		for (int num = 0; num < piece.Length; num++)
+		for (int i = 0; i < piece.Length; i++)
 		{
-			gameObject = piece[num].transform.FindChild("Trigger").gameObject;
-			gameObject.SendMessage("Init");
+			GameObject trigger = piece[i].transform.FindChild("Trigger").gameObject;
+			trigger.SendMessage("Init");
 		}
 		Reset();
 	}
@@ -51,11 +50,10 @@ public class pizzaManager : MonoBehaviour
 		// Clearing the shared raise count re-arms all pieces. Every piece needs a child named
 		// "Trigger".
 		isUp = 0;
-		GameObject gameObject = null;
-		for (int num = 0; num < piece.Length; num++)
+		for (int i = 0; i < piece.Length; i++)
 		{
-			gameObject = piece[num].transform.FindChild("Trigger").gameObject;
-			gameObject.SendMessage("Reset");
+			GameObject trigger = piece[i].transform.FindChild("Trigger").gameObject;
+			trigger.SendMessage("Reset");
 		}
 	}
 
