@@ -77,7 +77,7 @@ public class Manager : MonoBehaviour
 
         // arrStageData keeps only the enabled stages, in their original order. curStageNo indexes
         // into this filtered list, not into arrStageDataAll.
-        arrStageData = new StageData[(int)stageNum];
+        arrStageData = new StageData[stageNum];
         var k = 0;
         for (i = 0; i <= arrStageDataAll.Length - 1; i += 1)
             if (arrStageDataAll[i].isEnable)
@@ -93,17 +93,17 @@ public class Manager : MonoBehaviour
     public virtual void addAcce2TitlePiyo()
     {
         //消す
-        if ((bool)tmpAcce1)
+        if (tmpAcce1)
             Destroy(tmpAcce1);
 
         // Range excludes the upper bound, so k is always a valid index. An empty prefabTitleAcce
         // array would make this index fail.
         var k = UnityEngine.Random.Range(0, curStageData.prefabTitleAcce.Length);
-        if ((bool)curStageData.prefabTitleAcce[k])
+        if (curStageData.prefabTitleAcce[k])
         {
             tmpAcce1 = (GameObject)Instantiate(curStageData.prefabTitleAcce[k], objPiyo_Title.transform.position, objPiyo_Title.transform.rotation);
             tmpAcce1.transform.parent = objPiyo_Title.transform;
-            tmpAcce1.transform.localScale = new Vector3((float)1,(float)1,(float)1);
+            tmpAcce1.transform.localScale = new Vector3(1,1,1);
         }
     }
     /// <summary>
@@ -114,17 +114,17 @@ public class Manager : MonoBehaviour
 
         // The static curStageData must be set before setBullet and the other play methods, because
         // they all read it.
-        curStageData = (StageData)arrStageData[(int)curStageNo];
+        curStageData = arrStageData[curStageNo];
         addAcce2TitlePiyo();
 
-        if ((bool)tmpAcce2)
+        if (tmpAcce2)
             Destroy(tmpAcce2);
 
-        if ((bool)curStageData.prefabTitleSubAcce)
+        if (curStageData.prefabTitleSubAcce)
         {
             tmpAcce2 = (GameObject)Instantiate(curStageData.prefabTitleSubAcce, objPiyo_Title.transform.position, objPiyo_Title.transform.rotation);
             tmpAcce2.transform.parent = objPiyo_Title.transform;
-            tmpAcce2.transform.localScale = new Vector3((float)1, (float)1, (float)1);
+            tmpAcce2.transform.localScale = new Vector3(1, 1, 1);
         }
 
         setBullet();
@@ -158,7 +158,7 @@ public class Manager : MonoBehaviour
     {
         // Switches the shared bullet prefab slots to the low or high quality set. The Low and High
         // arrays must be at least as long as prefabBullet.
-        for (var i = 0; i <= ((System.Array)curStageData.prefabBullet).Length - 1; i += 1)
+        for (var i = 0; i <= curStageData.prefabBullet.Length - 1; i += 1)
             if (piyoQuality==0)
                 curStageData.prefabBullet[i] = curStageData.prefabBulletLow[i];
             else
@@ -175,7 +175,7 @@ public class Manager : MonoBehaviour
         
         CleanupPiyo();
         for (i = 0; i < stageNum; i += 1)
-            Comm.HideObject(arrStageData[(int)i].prefabStageModel);
+            Comm.HideObject(arrStageData[i].prefabStageModel);
             
         Comm.ShowObject(objPiyo_Title);
         
@@ -188,7 +188,7 @@ public class Manager : MonoBehaviour
         // -π/2 with cos 0 and sin -1 puts the camera on the negative Z axis. The zero-length drag
         // then applies this angle without adding any rotation.
         cameraDegree = -1.5707964f;
-        rotateCamera(new Vector3((float)0, (float)0, (float)0), new Vector3((float)0, (float)0, (float)0));
+        rotateCamera(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
 
         fflg = false;
         startBGM(BgmTrack.Title);
@@ -206,26 +206,26 @@ public class Manager : MonoBehaviour
         CleanupPiyo();
 
         cameraDegree = -1.5707964f;
-        rotateCamera(new Vector3((float)0, (float)0, (float)0), new Vector3((float)0, (float)0, (float)0));
+        rotateCamera(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
         vmode = GameMode.Prepare;
         Comm.ShowObject(curStageData.prefabStageModel);
 
-        if ((bool)curStageData.prefabFutaModel)
+        if (curStageData.prefabFutaModel)
         {
-            curStageData.prefabFutaModel.transform.rotation = Quaternion.Euler((float)0, (float)0, (float)0);
-            curStageData.prefabFutaModel.transform.position = new Vector3((float)0, (float)0, (float)0);
+            curStageData.prefabFutaModel.transform.rotation = Quaternion.Euler(0, 0, 0);
+            curStageData.prefabFutaModel.transform.position = new Vector3(0, 0, 0);
         }
         // Reset is sent before the prepare lists run, so those lists have the last word on what is
         // visible.
         curStageData.prefabStageModel.SendMessage("Reset");
         //include some hide and show game object
 
-        for (i = 0; i <= ((System.Array)curStageData.showOnPrepare).Length - 1; i += 1)
-            if ((bool)curStageData.showOnPrepare[i])
+        for (i = 0; i <= curStageData.showOnPrepare.Length - 1; i += 1)
+            if (curStageData.showOnPrepare[i])
                 curStageData.showOnPrepare[i].SetActiveRecursively(true);
 
-        for (i = 0; i <= ((System.Array)curStageData.hideOnPrepare).Length - 1; i += 1)
-            if ((bool)curStageData.hideOnPrepare[i])
+        for (i = 0; i <= curStageData.hideOnPrepare.Length - 1; i += 1)
+            if (curStageData.hideOnPrepare[i])
                 curStageData.hideOnPrepare[i].SetActiveRecursively(false);
       
         Comm.HideObject(objPiyo_Title);
@@ -239,11 +239,11 @@ public class Manager : MonoBehaviour
     {
         vmode = GameMode.Main;
         // When the lid animation finishes, it calls futaRotated on this object to hide the lid.
-        if (isOpenFuta && (bool)curStageData.prefabFutaModel)
+        if (isOpenFuta && curStageData.prefabFutaModel)
         {
             Comm.ShowObject(curStageData.prefabFutaModel);
             //蓋開けアニメーション
-            tweenObject(curStageData.prefabFutaModel, new Vector3((float)1,(float)1.5,(float)0), new Vector3((float)0,(float)0,300),(float)1,"futaRotated",gameObject);
+            tweenObject(curStageData.prefabFutaModel, new Vector3(1,1.5f,0), new Vector3(0,0,300),1,"futaRotated",gameObject);
         }
         piyo_count = 0;
         fflg = false;
@@ -253,20 +253,20 @@ public class Manager : MonoBehaviour
         piyoNum = 0;
         piyoFallNum = 0;
         score = 0;
-        if ((bool)curStageData.bgmMain)
-            curStageData.bgmMain.pitch = (float)1;
+        if (curStageData.bgmMain)
+            curStageData.bgmMain.pitch = 1;
         else
-            bgmMain.pitch = (float)1.2;
+            bgmMain.pitch = 1.2f;
 
         startBGM(BgmTrack.Main);
-        startTime = (double)Time.realtimeSinceStartup;
+        startTime = Time.realtimeSinceStartup;
 
-        for (i = 0; i <= ((System.Array)curStageData.showOnStartMain).Length - 1; i += 1)
-            if ((bool)curStageData.showOnStartMain[i])
+        for (i = 0; i <= curStageData.showOnStartMain.Length - 1; i += 1)
+            if (curStageData.showOnStartMain[i])
                 curStageData.showOnStartMain[i].SetActiveRecursively(true);
 
-        for (i = 0; i <= ((System.Array)curStageData.hideOnStartMain).Length - 1; i += 1)
-            if ((bool)curStageData.hideOnStartMain[i])
+        for (i = 0; i <= curStageData.hideOnStartMain.Length - 1; i += 1)
+            if (curStageData.hideOnStartMain[i])
                 curStageData.hideOnStartMain[i].SetActiveRecursively(false);
     }
 
@@ -308,7 +308,7 @@ public class Manager : MonoBehaviour
                 r = bgmTitle;
                 break;
             case BgmTrack.Main:
-                if ((bool)curStageData.bgmMain)
+                if (curStageData.bgmMain)
                     r = curStageData.bgmMain;
                 else
                     r = bgmMain;
@@ -330,10 +330,10 @@ public class Manager : MonoBehaviour
         ucount++;
         // Retries Game Center authorization at frames 250 and 500. At frame 500 it also runs a
         // garbage collection and restarts the count.
-        if (ucount == (int)(250) || ucount == (int)(500))
-            if (!(bool)Singleton.isEnableGameCenter)
+        if (ucount == 250 || ucount == 500)
+            if (!Singleton.isEnableGameCenter)
                 Singleton.isEnableGameCenter = Binding.isGameCenterAuth();
-        if (ucount == (int)(500))
+        if (ucount == 500)
         {
             GC.Collect();
             ucount = 0;
@@ -352,7 +352,7 @@ public class Manager : MonoBehaviour
         if (vmode == GameMode.Main || vmode == GameMode.GameOver || vmode == GameMode.GameOver2)
             if (Input.GetMouseButtonDown(0))
             {
-                p = (Vector2)Input.mousePosition;
+                p = Input.mousePosition;
                 // The top 60% of the screen launches pieces and the bottom third starts a camera
                 // drag. Taps in the band between them do nothing. Game-over modes still allow
                 // dragging but not shooting.
@@ -373,7 +373,7 @@ public class Manager : MonoBehaviour
             {
                 if (fflg)
                 {
-                    p = (Vector2)Input.mousePosition;
+                    p = Input.mousePosition;
                     rotateCamera(p_st, p);
                     p_st = p;
                 }
@@ -418,9 +418,9 @@ public class Manager : MonoBehaviour
         if (curStageData.stageName == StageName.Don)
         {
             if (getIsOrange(piyo_count))
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)1], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[1], objGun.transform.position, objGun.transform.rotation);
             else
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)0], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[0], objGun.transform.position, objGun.transform.rotation);
             
 
             // The Don stage cycles its count through 1..5. Other stages cycle through 1..15, so
@@ -436,9 +436,9 @@ public class Manager : MonoBehaviour
             if (curStageData.stageName == StageName.Curry)
         {
             if (getIsOrange(piyo_count))
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)1], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[1], objGun.transform.position, objGun.transform.rotation);
             else
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)0], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[0], objGun.transform.position, objGun.transform.rotation);
                         
             if (piyo_count == 15)
                 piyo_count = 0;
@@ -450,27 +450,27 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1 || piyo_count == 11)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)0]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
 
             }
 
             else
                     if (piyo_count == 6)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)1]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                 addAcce(tmp);
             else if (piyo_count == 1)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcceLow[(int)0]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcceLow[0]);
 
         }
         else
                 if (curStageData.stageName == StageName.Kyuu)
         {
             if (getIsOrange(piyo_count))
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)1], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[1], objGun.transform.position, objGun.transform.rotation);
             else
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)0], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[0], objGun.transform.position, objGun.transform.rotation);
             
 
             if (piyo_count == 15)
@@ -479,7 +479,7 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)0]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
             else
@@ -493,21 +493,21 @@ public class Manager : MonoBehaviour
                     if (curStageData.stageName == StageName.Tako)
         {
             if (getIsOrange(piyo_count))
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)1], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[1], objGun.transform.position, objGun.transform.rotation);
             else
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)0], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[0], objGun.transform.position, objGun.transform.rotation);
             
             if (piyo_count == 15)
                 piyo_count = 0;
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)0]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
             else
                         if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)1]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                     addAcce(tmp);
 
@@ -519,11 +519,11 @@ public class Manager : MonoBehaviour
             // rather than a bullet prefab.
             if (getIsOrange(piyo_count))
                 if (piyoQuality == 1)
-                    tmp = (GameObject)Instantiate(curStageData.prefabSpAcce[(int)2], objGun.transform.position, objGun.transform.rotation);
+                    tmp = (GameObject)Instantiate(curStageData.prefabSpAcce[2], objGun.transform.position, objGun.transform.rotation);
                 else
-                    tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)1], objGun.transform.position, objGun.transform.rotation);
+                    tmp = (GameObject)Instantiate(curStageData.prefabBullet[1], objGun.transform.position, objGun.transform.rotation);
             else
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)0], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[0], objGun.transform.position, objGun.transform.rotation);
          
             bool re;
             re = false;
@@ -536,12 +536,12 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)0]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
             else
                             if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)1]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else 
             {
                 if (!(re))
@@ -552,9 +552,9 @@ public class Manager : MonoBehaviour
                             if (curStageData.stageName == StageName.Pizza)
         {
             if (getIsOrange(piyo_count))
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)1], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[1], objGun.transform.position, objGun.transform.rotation);
             else
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)0], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[0], objGun.transform.position, objGun.transform.rotation);
             
             if (piyo_count == 15)
                 piyo_count = 0;
@@ -565,18 +565,18 @@ public class Manager : MonoBehaviour
                 int rand;
                 // Random.Range with ints excludes the upper bound, so rand is 1..19 and the rare
                 // accessory has a 1 in 19 chance.
-                rand = UnityEngine.Random.Range(1, (int)20);
+                rand = UnityEngine.Random.Range(1, 20);
                 if (rand == 10)
-                    tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)2]);
+                    tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[2]);
                 else
                 {
-                    tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)0]);
+                    tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                     addSubAcce(tmp);
                 }
             }
             else
                                 if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)1]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                 addAcce(tmp);
 
@@ -585,21 +585,21 @@ public class Manager : MonoBehaviour
                                 if (curStageData.stageName == StageName.Ramen)
         {
             if (getIsOrange(piyo_count))
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)1], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[1], objGun.transform.position, objGun.transform.rotation);
             else
-                tmp = (GameObject)Instantiate(curStageData.prefabBullet[(int)0], objGun.transform.position, objGun.transform.rotation);
+                tmp = (GameObject)Instantiate(curStageData.prefabBullet[0], objGun.transform.position, objGun.transform.rotation);
             if (piyo_count == 15)
                 piyo_count = 0;
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)0]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
 
             else
                                     if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[(int)1]);
+                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                 addAcce(tmp);
         }
@@ -632,22 +632,22 @@ public class Manager : MonoBehaviour
         // The first loop tells whether shot number n uses the orange bullet. The second sets the
         // static isNextOrange for shot n+1. Both reuse the field i, so a caller must not be
         // looping on i at the same time.
-        for (i = 0; i < ((System.Array)curStageData.orangeNo).Length; i += 1)
-            if (n == (int)curStageData.orangeNo[(int)i])
+        for (i = 0; i < curStageData.orangeNo.Length; i += 1)
+            if (n == curStageData.orangeNo[i])
         {
             isOrange = true;
             break;
         }
 
-        for (i = 0; i < ((System.Array)curStageData.orangeNo).Length; i += 1)
-            if (n + 1 == (int)curStageData.orangeNo[(int)i])
+        for (i = 0; i < curStageData.orangeNo.Length; i += 1)
+            if (n + 1 == curStageData.orangeNo[i])
         {
             r = true;
             break;
         }
 
-        isNextOrange = Convert.ToBoolean(r);
-        return Convert.ToBoolean(isOrange);
+        isNextOrange = r;
+        return isOrange;
     }
 
     /// <summary>
@@ -657,13 +657,13 @@ public class Manager : MonoBehaviour
     {
         GameObject r;
         r = null;
-        if ((bool)acce)
+        if (acce)
         {
             r = (GameObject)Instantiate(acce, bullet.transform.position, bullet.transform.rotation);
             r.transform.parent = bullet.transform;
         }
 
-        return (GameObject)r;
+        return r;
     }
 
     /// <summary>
@@ -675,17 +675,17 @@ public class Manager : MonoBehaviour
         tmp = null;
         int randAcce;
         randAcce = default(int);
-        if (((System.Array)curStageData.prefabSubAccePer).Length != 0)
+        if (curStageData.prefabSubAccePer.Length != 0)
         {
             // The Per arrays hold cumulative thresholds in ascending order, and the last entry is
             // the total. With {50,80,100}, a roll of 1..100 picks index 0 for 1-50, index 1 for
             // 51-80 and index 2 for 81-100.
-            randAcce = UnityEngine.Random.Range(1,curStageData.prefabSubAccePer[((System.Array)curStageData.prefabSubAccePer).Length-1]+1);
+            randAcce = UnityEngine.Random.Range(1,curStageData.prefabSubAccePer[curStageData.prefabSubAccePer.Length-1]+1);
 
-            for (i = 0; i <= ((System.Array)curStageData.prefabSubAccePer).Length-1; i += 1)
+            for (i = 0; i <= curStageData.prefabSubAccePer.Length-1; i += 1)
                 if (randAcce<=curStageData.prefabSubAccePer[i])
                 {
-                    if((bool)curStageData.prefabSubAcce[i])
+                    if(curStageData.prefabSubAcce[i])
                         tmp = instanciateAcce(bullet, curStageData.prefabSubAcce[i]);
                     break;
                 }
@@ -705,7 +705,7 @@ public class Manager : MonoBehaviour
         {
             // randPosi is 1..5. Values 2-4 (3 in 5) pick a weighted random accessory, 5 picks this
             // month's accessory, and 1 adds nothing.
-            var randPosi = UnityEngine.Random.Range(1,(int)6);
+            var randPosi = UnityEngine.Random.Range(1,6);
 
             int randAcce;
             randAcce = default(int);
@@ -714,15 +714,15 @@ public class Manager : MonoBehaviour
             month = default(int);
             if (randPosi >= 2 && randPosi <= 4)
             {
-                if (((System.Array)curStageData.prefabAccePer).Length != 0)
+                if (curStageData.prefabAccePer.Length != 0)
                 {
-                    randAcce = UnityEngine.Random.Range(1,curStageData.prefabAccePer[((System.Array)curStageData.prefabAccePer).Length-1]+1);
+                    randAcce = UnityEngine.Random.Range(1,curStageData.prefabAccePer[curStageData.prefabAccePer.Length-1]+1);
 
-                    for (i = 0; i <= ((System.Array)curStageData.prefabAccePer).Length-1; i += 1)
-                        if (randAcce<=curStageData.prefabAccePer[(int)i])
+                    for (i = 0; i <= curStageData.prefabAccePer.Length-1; i += 1)
+                        if (randAcce<=curStageData.prefabAccePer[i])
                     {
-                        if ((bool)curStageData.prefabAcce[(int)i])
-                            tmp = instanciateAcce(bullet, curStageData.prefabAcce[(int)i]);
+                        if (curStageData.prefabAcce[i])
+                            tmp = instanciateAcce(bullet, curStageData.prefabAcce[i]);
                         break;
                     }
                 }
@@ -732,8 +732,8 @@ public class Manager : MonoBehaviour
             {
                 // Month is 1..12, so prefabAdd needs at least 12 entries, indexed by month - 1.
                 month = DateTime.Now.Month;
-                if ((bool)prefabAdd[(int)month - 1])
-                    tmp2 = instanciateAcce(bullet, prefabAdd[(int)month - 1]);
+                if (prefabAdd[month - 1])
+                    tmp2 = instanciateAcce(bullet, prefabAdd[month - 1]);
 
             }
         }
@@ -758,10 +758,10 @@ public class Manager : MonoBehaviour
             // Two falls before the limit, the main BGM speeds up as a warning. The else belongs to
             // the inner if and raises the shared fallback track from its starting 1.2.
             if (piyoFallNum == piyoFallMax - 2)
-                if ((bool)curStageData.bgmMain)
-                curStageData.bgmMain.pitch = (float)1.2;
+                if (curStageData.bgmMain)
+                curStageData.bgmMain.pitch = 1.2f;
             else
-                bgmMain.pitch = (float)1.4;
+                bgmMain.pitch = 1.4f;
                 
 
         }
@@ -801,7 +801,7 @@ public class Manager : MonoBehaviour
             Binding.SendScore(score, curStageNo + 1);
         // crownNo is the 1-based rank the score reaches, or 0 when it beats none. With {30,20,10}
         // a score of 25 gives crown 2.
-        for (i = 0; i <= ((System.Array)curStageData.highScore).Length - 1; i += 1)
+        for (i = 0; i <= curStageData.highScore.Length - 1; i += 1)
             if (score >= curStageData.highScore[i])
             {
                 crownNo = i + 1;
@@ -809,22 +809,22 @@ public class Manager : MonoBehaviour
             }
         // Appends the new score, sorts in descending order, and keeps the top entries. The lowest
         // value drops off, so the table length stays fixed.
-        highScoreList = new UnityScript.Lang.Array(((System.Array)curStageData.highScore).Length + 1);
-        for (i = 0; i <= ((System.Array)curStageData.highScore).Length - 1; i += 1)
+        highScoreList = new UnityScript.Lang.Array(curStageData.highScore.Length + 1);
+        for (i = 0; i <= curStageData.highScore.Length - 1; i += 1)
             highScoreList[i] = curStageData.highScore[i];
 
-        highScoreList[((System.Array)curStageData.highScore).Length] = score;
+        highScoreList[curStageData.highScore.Length] = score;
 
         highScoreList.sort();
         highScoreList.reverse();
-        for (i = 0; i <= ((System.Array)curStageData.highScore).Length - 1; i += 1)
+        for (i = 0; i <= curStageData.highScore.Length - 1; i += 1)
             curStageData.highScore[i] = System.Convert.ToInt32(highScoreList[i]);
 
         MianGUI.sealNo = 0;
         // sealValue is taken as ascending upper bounds. The first bound at or above the score
         // picks the seal and its bonus. If no bound matches, sealNo stays 0 and no points are
         // added.
-        for (i = 0; i <= ((System.Array)curStageData.seal).Length - 1; i += 1)
+        for (i = 0; i <= curStageData.seal.Length - 1; i += 1)
         {
             Debug.Log("seal[" + i + "]" + curStageData.sealValue[i]);
             if (score <= curStageData.sealValue[i])
@@ -866,7 +866,7 @@ public class Manager : MonoBehaviour
     public virtual void rotateCamera(Vector2 p1, Vector2 p2)
     {
         //角度を求める
-        cameraDegree += (p1.x - p2.x)/(float)100;
+        cameraDegree += (p1.x - p2.x)/100;
 
         float x;
         float z;
@@ -877,7 +877,7 @@ public class Manager : MonoBehaviour
         z = objCamera.transform.position.z;
         // Keeps the camera's horizontal distance from the origin fixed, so the camera moves along
         // a circle. The height is left as it is.
-        sum = Mathf.Sqrt((float)(x * x + z * z));
+        sum = Mathf.Sqrt(x * x + z * z);
         float n;
         n = sum * Mathf.Cos(cameraDegree);
 
@@ -933,7 +933,7 @@ public class Manager : MonoBehaviour
     /// </summary>
     public virtual void futaRotated()
     {
-        if ((bool)curStageData.prefabFutaModel)
+        if (curStageData.prefabFutaModel)
             Comm.HideObject(curStageData.prefabFutaModel);
     }
     
@@ -1035,7 +1035,7 @@ public class Manager : MonoBehaviour
                     if (vmode == GameMode.GameOver || vmode == GameMode.GameOver2 || vmode == GameMode.Ranking)
                 {
                     objPiyo = (GameObject)Instantiate(
-                        curStageData.prefabBullet[(int)0],
+                        curStageData.prefabBullet[0],
                         new Vector3(0, 5, 0),
                         Quaternion.Euler(0, 0, 180)
                     );
@@ -1060,7 +1060,7 @@ public class Manager : MonoBehaviour
             Quaternion.identity
         );
         // The loaded stage is expected to have a child named Futa, or this line fails.
-        curStageData.prefabFutaModel = (GameObject)curStageData.prefabStageModel.transform.FindChild("Futa").gameObject;
+        curStageData.prefabFutaModel = curStageData.prefabStageModel.transform.FindChild("Futa").gameObject;
         Resources.UnloadUnusedAssets();
         objNowloading.SetActive(false);
     }

@@ -359,7 +359,7 @@ public class MianGUI : MonoBehaviour {
 					GUILayout.Space(3);
 					GUILayout.BeginHorizontal();
 						GUILayout.Space(75);
-						GUILayout.Box("STAGE " + int.Parse((Manager.curStageNo+1).ToString()),"Title_StageNo");
+						GUILayout.Box("STAGE " + (Manager.curStageNo+1),"Title_StageNo");
 						if (Singleton.language=="ja") GUILayout.Box(Manager.curStageData.txStageSubTilte_ja);
 						else GUILayout.Box(Manager.curStageData.txStageSubTilte_en);
 						GUILayout.FlexibleSpace();
@@ -934,7 +934,7 @@ public class MianGUI : MonoBehaviour {
 	
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Box("STAGE " + int.Parse((Manager.curStageNo+1).ToString()),"Ranking_Title");
+			GUILayout.Box("STAGE " + (Manager.curStageNo+1),"Ranking_Title");
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			
@@ -970,7 +970,7 @@ public class MianGUI : MonoBehaviour {
 					if (i==0) GUILayout.Box(txCrown1,"Ranking_Crown");
 					else if (i==1) GUILayout.Box(txCrown2,"Ranking_Crown");
 					else if (i==2) GUILayout.Box(txCrown3,"Ranking_Crown");
-					else GUILayout.Box("No."+int.Parse((i+ 1).ToString()),"Ranking_FontNo");
+					else GUILayout.Box("No."+(i+ 1),"Ranking_FontNo");
 				}
 				else if (i<=2)GUILayout.Box(string.Empty,"Ranking_Crown");
 				else GUILayout.Box(string.Empty,"Ranking_FontNo");

@@ -61,8 +61,8 @@ public class WallPaperGui : MonoBehaviour{
 		// Fits a 640x960 design canvas into the screen by taking the smaller ratio, so the whole
 		// layout stays visible. Example: 1080x1920 gives wr 1.6875 and hr 2.0, so the scale is
 		// 1.6875.
-		float hr = (float)Screen.height/(float)960;
-		float wr = (float)Screen.width/(float)640;
+		float hr = Screen.height/960f;
+		float wr = Screen.width/640f;
 		
 		if (hr > wr)
 			screenScale = wr;
