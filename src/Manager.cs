@@ -32,9 +32,9 @@ public class Manager : MonoBehaviour
     private GameObject objCamera;
     public GameObject objGun;
 
-    private bool fflg;
+    private bool isDragging;
 
-    private Vector2 p_st;
+    private Vector2 dragStart;
 
     public static int piyoNum;
     public static int piyoFallNum;
@@ -187,10 +187,10 @@ public class Manager : MonoBehaviour
 
         // -π/2 with cos 0 and sin -1 puts the camera on the negative Z axis. The zero-length drag
         // then applies this angle without adding any rotation.
-        cameraDegree = -1.5707964f;
+        cameraDegree = -Mathf.PI / 2;
         rotateCamera(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
 
-        fflg = false;
+        isDragging = false;
         startBGM(BgmTrack.Title);
     }
     /// <summary>
@@ -205,7 +205,7 @@ public class Manager : MonoBehaviour
         
         CleanupPiyo();
 
-        cameraDegree = -1.5707964f;
+        cameraDegree = -Mathf.PI / 2;
         rotateCamera(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
         vmode = GameMode.Prepare;
         Comm.ShowObject(curStageData.prefabStageModel);
@@ -246,7 +246,7 @@ public class Manager : MonoBehaviour
             tweenObject(curStageData.prefabFutaModel, new Vector3(1,1.5f,0), new Vector3(0,0,300),1,"futaRotated",gameObject);
         }
         piyo_count = 0;
-        fflg = false;
+        isDragging = false;
         // Called with 0 only to reset isNextOrange before the first shot. The return value is not
         // used here.
         getIsOrange(0);
@@ -364,25 +364,25 @@ public class Manager : MonoBehaviour
                 else
                     if (p.y < Screen.height / 3)
                 {
-                    fflg = true;
-                    p_st = p;
+                    isDragging = true;
+                    dragStart = p;
                 }
             }
             else
                 if (Input.GetMouseButton(0))
             {
-                if (fflg)
+                if (isDragging)
                 {
                     p = Input.mousePosition;
-                    rotateCamera(p_st, p);
-                    p_st = p;
+                    rotateCamera(dragStart, p);
+                    dragStart = p;
                 }
 
             }
             else
                     if (Input.GetMouseButtonUp(0))
-                if (fflg)
-                    fflg = false;
+                if (isDragging)
+                    isDragging = false;
 
     }
 
@@ -391,10 +391,7 @@ public class Manager : MonoBehaviour
     /// </summary>
     public virtual void shoot(Vector3 p)
     {
-        GameObject tmp;
-        GameObject tmpSub;
-        tmp = null;
-        tmpSub = null;
+        GameObject tmp = null;
         piyo_count++;
         piyoNum++;
         Comm.PlaySound("sndPiyo");
@@ -411,9 +408,6 @@ public class Manager : MonoBehaviour
         Vector3 v2 = objGun.transform.position;
         v2.y = s2;
         objGun.transform.position = v2;
-
-        GameObject tmpBullet;
-        tmpBullet = null;
 
         if (curStageData.stageName == StageName.Don)
         {
@@ -450,18 +444,18 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1 || piyo_count == 11)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
 
             }
 
             else
                     if (piyo_count == 6)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                 addAcce(tmp);
             else if (piyo_count == 1)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcceLow[0]);
+                instanciateAcce(tmp, curStageData.prefabSpAcceLow[0]);
 
         }
         else
@@ -479,12 +473,12 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
             else
                     if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                 addAcce(tmp);
 
@@ -502,12 +496,12 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
             else
                         if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                     addAcce(tmp);
 
@@ -536,12 +530,12 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
             else
                             if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else 
             {
                 if (!(re))
@@ -567,16 +561,16 @@ public class Manager : MonoBehaviour
                 // accessory has a 1 in 19 chance.
                 rand = UnityEngine.Random.Range(1, 20);
                 if (rand == 10)
-                    tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[2]);
+                    instanciateAcce(tmp, curStageData.prefabSpAcce[2]);
                 else
                 {
-                    tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
+                    instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                     addSubAcce(tmp);
                 }
             }
             else
                                 if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                 addAcce(tmp);
 
@@ -593,13 +587,13 @@ public class Manager : MonoBehaviour
             if (piyoQuality == 1)
                 if (piyo_count == 1)
             {
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[0]);
                 addSubAcce(tmp);
             }
 
             else
                                     if (piyo_count == 7)
-                tmpBullet = instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
+                instanciateAcce(tmp, curStageData.prefabSpAcce[1]);
             else
                 addAcce(tmp);
         }
@@ -671,8 +665,6 @@ public class Manager : MonoBehaviour
     /// </summary>
     public virtual void addSubAcce(GameObject bullet)
     {
-        GameObject tmp;
-        tmp = null;
         int randAcce;
         randAcce = default(int);
         if (curStageData.prefabSubAccePer.Length != 0)
@@ -686,7 +678,7 @@ public class Manager : MonoBehaviour
                 if (randAcce<=curStageData.prefabSubAccePer[i])
                 {
                     if(curStageData.prefabSubAcce[i])
-                        tmp = instanciateAcce(bullet, curStageData.prefabSubAcce[i]);
+                        instanciateAcce(bullet, curStageData.prefabSubAcce[i]);
                     break;
                 }
         }
@@ -697,10 +689,6 @@ public class Manager : MonoBehaviour
     /// </summary>
     public virtual void addAcce(GameObject bullet)
     {
-        GameObject tmp;
-        GameObject tmp2;
-        tmp = null;
-        tmp2 = null;
         if (piyoQuality == 1)
         {
             // randPosi is 1..5. Values 2-4 (3 in 5) pick a weighted random accessory, 5 picks this
@@ -722,7 +710,7 @@ public class Manager : MonoBehaviour
                         if (randAcce<=curStageData.prefabAccePer[i])
                     {
                         if (curStageData.prefabAcce[i])
-                            tmp = instanciateAcce(bullet, curStageData.prefabAcce[i]);
+                            instanciateAcce(bullet, curStageData.prefabAcce[i]);
                         break;
                     }
                 }
@@ -733,7 +721,7 @@ public class Manager : MonoBehaviour
                 // Month is 1..12, so prefabAdd needs at least 12 entries, indexed by month - 1.
                 month = DateTime.Now.Month;
                 if (prefabAdd[month - 1])
-                    tmp2 = instanciateAcce(bullet, prefabAdd[month - 1]);
+                    instanciateAcce(bullet, prefabAdd[month - 1]);
 
             }
         }
@@ -773,7 +761,7 @@ public class Manager : MonoBehaviour
     {
         UnityScript.Lang.Array highScoreList;
 
-        fflg = false;
+        isDragging = false;
         // Waiting blocks input and new falls from counting while the 3 second pause runs.
         vmode = GameMode.Waiting;
         MianGUI.changeBanner();
@@ -941,13 +929,11 @@ public class Manager : MonoBehaviour
     {
         int r;
         int r2;
-        GameObject objPiyo;
         // The spawn height is random, 5..39, and y is ignored, so pieces land staggered. crownNo
         // must be 1 or more, or the index is out of range.
         r = UnityEngine.Random.Range(5, 40);
         r2 = UnityEngine.Random.Range(0, 360);
-        objPiyo = null;
-        objPiyo = (GameObject)Instantiate(
+        Instantiate(
             objCrownPiyo[crownNo - 1],
             new Vector3(x, r, z),
             Quaternion.Euler(0, r2, 0)
