@@ -961,12 +961,12 @@ public class MianGUI : MonoBehaviour {
 				GUILayout.FlexibleSpace();
 
 				//スコアによって、王冠表示
-				bool isShron = true;
+				bool isShown = true;
 		
 				if (Mathf.Sin(Time.time * 5) > 0)
-					if (Manager.crownNo == i+1) isShron = false;
+					if (Manager.crownNo == i+1) isShown = false;
 				
-				if (isShron){
+				if (isShown){
 					if (i==0) GUILayout.Box(txCrown1,"Ranking_Crown");
 					else if (i==1) GUILayout.Box(txCrown2,"Ranking_Crown");
 					else if (i==2) GUILayout.Box(txCrown3,"Ranking_Crown");
@@ -1128,9 +1128,7 @@ public class MianGUI : MonoBehaviour {
 			Comm.PlaySound("sndBomb");
 			
 			//FallenPiyos
-			GameObject goFallenPiyos = null;
-			foreach (GameObject g in GameObject.FindGameObjectsWithTag("Piyo")) {
-				goFallenPiyos = g;
+			foreach (GameObject goFallenPiyos in GameObject.FindGameObjectsWithTag("Piyo")) {
 				int i=0;
 				Component[] joints = goFallenPiyos.GetComponents(typeof(FixedJoint));
 

@@ -34,8 +34,7 @@ public class wpManager : MonoBehaviour{
 			// order.
 			highArray.Sort(ComparePriority);
 	
-			wpData dbg = highArray[0];
-			Debug.Log(dbg.wpname);
+			Debug.Log(highArray[0].wpname);
 			highArray.AddRange(lowArray);
 			lowArray = highArray;
 		}
